@@ -42,6 +42,9 @@ namespace FOCUSLE.Integration
         public void ShowReadingRange(float centerX, float centerZ, float scaleX, float scaleZ) { Send($"ShowReadingRange cx={centerX} cz={centerZ} sx={scaleX} sz={scaleZ}"); }
         public void HideReadingRange() { Send("HideReadingRange"); }
         public void HideShot() { Send("HideShot"); }
+        public void SetDisplay(Projection.WrapperDirect.Parameter.Display d, bool upsideDown) { Send($"SetDisplay display={d.X},{d.Y},{d.Width}x{d.Height} upsideDown={upsideDown}"); }
+        public void ShowSquare(int fieldOfView, int rotation, string paperSize) { Send($"ShowSquare fieldOfView={fieldOfView} rotation={rotation} paper={paperSize}"); }
+        public void ShowCalibrationPoint(float x, float y) { Send($"ShowCalibrationPoint x={x:0.00} y={y:0.00}"); }
 
         public void ShowShot(ShotInfo shot, List<int> visibleMeasurements)
         {

@@ -25,7 +25,10 @@ namespace Projection.WrapperDirect.Setting
 
     public class CalibrationPoint
     {
+        // 計測器の座標
         public Point Ideal { get; set; } = new Point();
+        // プロジェクターの座標
+        public Point Projector { get; set; } = new Point();
     }
 
     /// <summary>
@@ -46,6 +49,12 @@ namespace Projection.WrapperDirect.Setting
     {
         public Parameter.Display Display { get; set; } = new Parameter.Display();
         public CalibrationDeviceAndPhysical CalibrationDeviceAndPhysical { get; set; } = new CalibrationDeviceAndPhysical();
+        public bool UpsideDown { get; set; }
+        public string PaperSize { get; set; } = "A4";
+        // 基準線の回転(度)
+        public int Rotation { get; set; }
+        // 四角の大きさ(%)
+        public int FieldOfView { get; set; } = 100;
     }
 }
 

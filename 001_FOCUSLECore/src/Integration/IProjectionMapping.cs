@@ -21,5 +21,12 @@ namespace FOCUSLE.Integration
         // visibleMeasurementsのEnumCategoryの値を表示
         void ShowShot(ShotInfo shot, List<int> visibleMeasurements);
         void HideShot();
+
+        // キャリブレーション: 投影するディスプレイ
+        void SetDisplay(Projection.WrapperDirect.Parameter.Display display, bool upsideDown);
+        // キャリブレーション: 用紙に合わせる四角と基準線
+        void ShowSquare(int fieldOfView, int rotation, string paperSize);
+        // キャリブレーション: 角の目印(プロジェクターの座標)
+        void ShowCalibrationPoint(float x, float y);
     }
 }

@@ -62,7 +62,7 @@ namespace CalibrationLE.Views.Pages
             InitializeComponent();
 
             // ボタンデザイン設定
-            img_folder_path_btn = ".\\Resources\\D-pad";
+            img_folder_path_btn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "D-pad");
             _btnUpImages = LoadBtnUpImages();
             BtnImage.BtnInitialSetting(btnUp, _btnUpImages[0]);
             _btnLeftImages = LoadBtnLeftImages();
@@ -179,13 +179,13 @@ namespace CalibrationLE.Views.Pages
         /// <param name="rightStance">右側の構えかどうか</param>
         public void ShowExplain(int page, bool rightStance)
         {
-            string img_folder_path = ".\\Resources\\DeviceCalibration";
-            string folder_name = @"\Right";
+            string img_folder_path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "DeviceCalibration");
+            string folder_name = "Right";
             if (rightStance == false)
             {
-                folder_name = @"\Left";
+                folder_name = "Left";
             }
-            img_folder_path_explain = img_folder_path + folder_name;
+            img_folder_path_explain = Path.Combine(img_folder_path, folder_name);
 
             // 開始メッセージ
             switch (page)

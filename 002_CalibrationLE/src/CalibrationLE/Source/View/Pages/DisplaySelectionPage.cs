@@ -156,7 +156,7 @@ namespace CalibrationLE.Views.Pages
 			cbDisplayNotToFloor.Text= LanguageManager.Instance.GetString("CALIB_NOT_FLOOR");
 			cbUpsideDown.Text= LanguageManager.Instance.GetString("CALIB_UPSIDE_DOWN");
 			btnChangeDisplay.Text= LanguageManager.Instance.GetString("CALIB_CHANGE_DISP");
-			lblExplainDisplaySelect.Text= string.Format(LanguageManager.Instance.GetString("CALIB_DISPSELECT_EXPLAIN", btnChangeDisplay.Text, cbDisplayNotToFloor.Text, cbUpsideDown.Text));
+			lblExplainDisplaySelect.Text= string.Format(LanguageManager.Instance.GetString("CALIB_DISPSELECT_EXPLAIN"), btnChangeDisplay.Text, cbDisplayNotToFloor.Text, cbUpsideDown.Text);
 			lblExplainDisplaySelect.ForeColor = FontSetting.BlackTextColor;
 			lblExplainDisplaySelect.Font = new Font(lblExplainDisplaySelect.Font.FontFamily, 14);
 		}
