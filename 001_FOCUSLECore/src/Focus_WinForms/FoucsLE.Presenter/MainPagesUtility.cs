@@ -42,7 +42,7 @@ namespace FOCUSLE.Presenter
         /// </summary>
         public void StartCalibration()
         {
-            string filename = @".\CalibrationLE.exe";
+            string filename = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CalibrationLE.exe");
             string[] Languages = LanguageId.GetLanguages();
             _appSettingData = new AppSettings();
             _appSettingRepo.Load(ref _appSettingData);
