@@ -9,5 +9,7 @@ namespace FOCUSLE.Model
         public int LogLevel { get; set; } = 1;
         // 1: 開発用の認証サーバーを使う
         public int Auth { get; set; }
+        // 1: テストショットボタンを表示する
+        public int TestShot { get; set; }
     }
 }
