@@ -28,6 +28,7 @@ namespace FOCUSLE.View
             StartPosition = FormStartPosition.CenterScreen;
             Controls.AddRange(new Control[] { lblActivationCode, txtActivationCode, btnOk, btnCancel });
             AcceptButton = btnOk;
+            CancelButton = btnCancel;
             btnOk.Click += (s, e) => OkButtonClicked?.Invoke(this, e);
             btnCancel.Click += (s, e) => CancelButtonClicked?.Invoke(this, e);
             SetTextToDisplay();
