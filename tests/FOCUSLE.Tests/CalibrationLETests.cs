@@ -10,8 +10,6 @@ using FOCUSLE.Model;
 using FOCUSLE.Util;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace FOCUSLE.Tests
 {
     /// <summary>
