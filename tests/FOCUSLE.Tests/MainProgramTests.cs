@@ -337,16 +337,19 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void IncompleteCalibration_RetryStartsCalibrationLEAgain_CancelQuits()
+        public void MissingOrIncompleteCalibration_RetryStartsCalibrationLEAgain_CancelQuits()
         {
             OnUiThread();
             SaveSettings("CODE");
-            var calibrationLE = new CalibrationLE { Calibrate = () => SaveCalibration(null) };
+            var calibrationLE = new CalibrationLE();
+            // 1回目は書かずに終わり、2回目は未完了のファイルを書く
+            calibrationLE.Calibrate = () => { if (calibrationLE.Runs.Count == 2) SaveCalibration(null); };
             Answer(DialogResult.Retry);
             Answer(DialogResult.Cancel);
 
             Assert.Equal("Cancel", StartAfterLicenceCheck(calibrationLE));
             Assert.Equal(2, calibrationLE.Runs.Count);
+            Assert.StartsWith("The calibration for the Right-handed stance is not complete.", _messages[0]);
             Assert.StartsWith("The calibration for the Right-handed stance is not complete.", _messages[1]);
         }
 

@@ -242,6 +242,13 @@ namespace FOCUSLE.Presenter
             else
             {
                 _logger.Info("I couldn't find the calibration file");
+                if (_view.ShowCalibrationRetry(_appSettingData.RightStance) == DialogResult.Cancel)
+                {
+                    UserCancelAction();
+                    return;
+                }
+                PreStartCalibration();
+                return;
             }
 
             CalibrationFileFound();
