@@ -527,6 +527,26 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
+        public void DataTiles_WithNoVisibleItemsSaved_OpenAndOkWithoutChoosingSavesTheUnits()
+        {
+            OnUiThread();
+            File.WriteAllText(Path.Combine(_dir, "settings.json"), "{\"ActivationCode\": \"CODE\", \"VisibleItems\": null}");
+            var page = new SettingPage();
+            Host(page);
+            new SettingPresenter(page, _log, _settings, new ConfigureVisibleMeasurementsForm(), new ChildViewFactory(), null).ActivateAsync(new PageInfo());
+
+            Answer<ConfigureVisibleMeasurementsForm>(f =>
+            {
+                ((Core.View.ChildViews.IConfigureVisibleMeasurementsView)f).DistanceUnitIndex = 1;
+                f.AcceptButton.PerformClick();
+            });
+            Find<Button>(page, "Data tiles").PerformClick();
+            AppSettings saved = LoadSettings();
+            Assert.Equal(1, saved.DistanceUnit);
+            Assert.Equal(new[] { 0, 0, 0 }, saved.VisibleItems);
+        }
+
+        [Fact]
         public void CustomerPageButton_IsDisabledWithoutAnHttpsPage_AndMeasureReturnsToMeasuring()
         {
             OnUiThread();

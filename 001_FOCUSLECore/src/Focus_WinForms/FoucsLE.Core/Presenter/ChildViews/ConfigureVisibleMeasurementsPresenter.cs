@@ -41,7 +41,7 @@ namespace FOCUSLE.Core.Presenter.ChildViews
             {
                 for(int enumSel=0;enumSel<dispEnumList.Count;enumSel++)
                 {
-                    if(appSettings.VisibleItems[itemSel] == (int)dispEnumList[enumSel])
+                    if(appSettings.VisibleItems != null && appSettings.VisibleItems[itemSel] == (int)dispEnumList[enumSel])
                     {
                         itemIndices[itemSel] = enumSel;
                         break;
@@ -70,7 +70,11 @@ namespace FOCUSLE.Core.Presenter.ChildViews
             List<Projection.WrapperIndirection.Measurement.EnumCategory> dispEnumList = AppSettings.GetDisplayMeasurementList();
             for (int itemSel=0;itemSel<3;itemSel++)
             {
-                appSetting.VisibleItems[itemSel] = (int)dispEnumList[_view.VisibleMeasurements[itemSel]];
+                // 選ばれていない項目(-1)は保存された値のまま
+                if (_view.VisibleMeasurements[itemSel] >= 0)
+                {
+                    appSetting.VisibleItems[itemSel] = (int)dispEnumList[_view.VisibleMeasurements[itemSel]];
+                }
             }
             _appSettingsRepository.Save(appSetting);
         }
