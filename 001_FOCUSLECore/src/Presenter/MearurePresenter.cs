@@ -306,6 +306,7 @@ namespace FOCUSLE.Presenter
                 var fileSelect = openFileDialog.FileName;
                 _extDevice.TestShot(fileSelect);
             }
+            openFileDialog.Dispose();
         }
         private void OnStanceChanged(object s, EventArgs ea)
         {
@@ -317,7 +318,7 @@ namespace FOCUSLE.Presenter
             {
                 _logger.Info("Initiate stance change processing.");
 
-                AppSettings app_settings = null;
+                AppSettings app_settings = new AppSettings();
                 _appSettingRepo.Load(ref app_settings);
                 app_settings.RightStance = _view.RightStance;
                 _appSettingRepo.Save(app_settings);

@@ -31,6 +31,7 @@ namespace FoucsLE.Presenter
 
         private readonly IProjectionMapping _projectionMapping;
         private bool _isSafeToClose;
+        private bool _isClosing;
 
         public MainPresenter(IMainView view,
                             ILogger logger,
@@ -71,6 +72,9 @@ namespace FoucsLE.Presenter
             if (!_isSafeToClose)
             {
                 e.Cancel = true;
+                if (_isClosing)
+                    return;
+                _isClosing = true;
                 await _pagePresenters[_currentPageIndex].DeactivateAsync();
                 await TerminateAsync();
                 _isSafeToClose = true;
