@@ -186,6 +186,7 @@ namespace CalibrationLE.Views.Pages
                 folder_name = "Left";
             }
             img_folder_path_explain = Path.Combine(img_folder_path, folder_name);
+            List<Image> oldImages = _explainDeviceCalibImages;
 
             // 開始メッセージ
             switch (page)
@@ -212,6 +213,7 @@ namespace CalibrationLE.Views.Pages
             }
             pbExplainDeviceCalib.Image = _explainDeviceCalibImages[0];
             pbExplainDeviceCalib.Size = new Size(_explainDeviceCalibImages[0].Width+2, _explainDeviceCalibImages[0].Height+2);
+            oldImages?.ForEach(image => image.Dispose());
         }
         //-------------------マウスイベント-------------
 
@@ -331,11 +333,15 @@ namespace CalibrationLE.Views.Pages
                 FontSetting.SetFontStyle(ctrl, LanguageManager.Instance.CurrentLanguage);
             }
 
+            Font oldFont = lblExplainDeviceCalib.Font;
             lblExplainDeviceCalib.Font = new Font(lblExplainDeviceCalib.Font.FontFamily, 14);
+            oldFont.Dispose();
             lblExplainDeviceCalib.ForeColor = FontSetting.BlackTextColor;
 
             lblBtnLongPushExplan.Text = LanguageManager.Instance.GetString("CALIB_DEVICECALIB_LONGPUSH");
+            oldFont = lblBtnLongPushExplan.Font;
             lblBtnLongPushExplan.Font = new Font(lblBtnLongPushExplan.Font.FontFamily, 12);
+            oldFont.Dispose();
 
         }
 
@@ -520,6 +526,15 @@ namespace CalibrationLE.Views.Pages
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // ファイルから読んだボタンと説明の画像
+                _btnUpImages.ForEach(image => image.Dispose());
+                _btnLeftImages.ForEach(image => image.Dispose());
+                _btnDownImages.ForEach(image => image.Dispose());
+                _btnRightImages.ForEach(image => image.Dispose());
+                _explainDeviceCalibImages?.ForEach(image => image.Dispose());
             }
             base.Dispose(disposing);
         }

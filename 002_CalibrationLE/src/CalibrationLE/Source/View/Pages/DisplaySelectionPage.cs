@@ -29,7 +29,7 @@ namespace CalibrationLE.Views.Pages
 		{ 
 			get
 			{
-				var disp = Screen.FromPoint(new Point(this.Left + this.Width / 2, this.Top + this.Height / 2));
+				var disp = Screen.FromPoint(this.PointToScreen(new Point(this.Width / 2, this.Height / 2)));
 				lblMyDisplayName.Text = disp.DeviceName;
 				return disp.DeviceName;
 			}
@@ -158,7 +158,9 @@ namespace CalibrationLE.Views.Pages
 			btnChangeDisplay.Text= LanguageManager.Instance.GetString("CALIB_CHANGE_DISP");
 			lblExplainDisplaySelect.Text= string.Format(LanguageManager.Instance.GetString("CALIB_DISPSELECT_EXPLAIN"), btnChangeDisplay.Text, cbDisplayNotToFloor.Text, cbUpsideDown.Text);
 			lblExplainDisplaySelect.ForeColor = FontSetting.BlackTextColor;
+			Font oldFont = lblExplainDisplaySelect.Font;
 			lblExplainDisplaySelect.Font = new Font(lblExplainDisplaySelect.Font.FontFamily, 14);
+			oldFont.Dispose();
 		}
 
 		public void SetButtonExplaination()
