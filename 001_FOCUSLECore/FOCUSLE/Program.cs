@@ -6,7 +6,6 @@ using FOCUSLE.Model;
 using FOCUSLE.Presenter;
 using FOCUSLE.Util;
 using FOCUSLE.View;
-using FoucsLE.Presenter;
 
 namespace FOCUSLE
 {
@@ -75,7 +74,7 @@ namespace FOCUSLE
             var pagePresenters = new List<IPagePresenter>
             {
                 new StartUpPresenter(startUpPage, logger, appSettingsRepo, calibInfoRepo, mainPagesUtil, new Authenticator(), extDevice, childViewFactory, dev),
-                new MearurePresenter(measurePage, logger, extDevice, appSettingsRepo, calibInfoRepo, measurementSetting, projectionMapping, showTestShot, dev),
+                new MeasurePresenter(measurePage, logger, extDevice, appSettingsRepo, calibInfoRepo, measurementSetting, projectionMapping, showTestShot, dev),
                 new SettingPresenter(settingPage, logger, appSettingsRepo, new ConfigureVisibleMeasurementsForm(), childViewFactory, mainPagesUtil)
             };
             var presenter = new MainPresenter(form, logger, extDevice, appSettingsRepo, pagePresenters, projectionMapping);

@@ -11,7 +11,6 @@ using FOCUSLE.Model;
 using FOCUSLE.Presenter;
 using FOCUSLE.Util;
 using FOCUSLE.View;
-using FoucsLE.Presenter;
 using Projection.WrapperDirect.Setting;
 using Xunit;
 
@@ -221,24 +220,24 @@ namespace FOCUSLE.Tests
             return _result;
         }
 
-        private MearurePresenter MeasurePresenter(MeasurePage page, out FssDevice device, out ProjectionMapping renderer)
+        private MeasurePresenter CreateMeasurePresenter(MeasurePage page, out FssDevice device, out ProjectionMapping renderer)
         {
             var setting = new MeasurementSetting();
             device = new FssDevice(setting);
             _leftOpen.Add(device);
             renderer = new ProjectionMapping(_log, AppConfig.ProjectionManagerExePath(), true, false);
-            return new MearurePresenter(page, _log, device, _settings, _calibration, setting, renderer, true, false);
+            return new MeasurePresenter(page, _log, device, _settings, _calibration, setting, renderer, true, false);
         }
 
         // 認証の後ろ: 計測ページを直接始める
-        private MearurePresenter ActiveMeasurePage(MeasurePage page, PageInfo pageInfo)
+        private MeasurePresenter ActiveMeasurePage(MeasurePage page, PageInfo pageInfo)
         {
             SaveSettings("CODE");
             SaveCalibration(true);
             Host(page);
             FssDevice device;
             ProjectionMapping renderer;
-            MearurePresenter presenter = MeasurePresenter(page, out device, out renderer);
+            MeasurePresenter presenter = CreateMeasurePresenter(page, out device, out renderer);
             Task activation = presenter.ActivateAsync(pageInfo);
             Pump(() => activation.IsCompleted);
             return presenter;
@@ -396,7 +395,7 @@ namespace FOCUSLE.Tests
             var page = new MeasurePage();
             var pageInfo = new PageInfo();
             pageInfo.SetNotification("News <html>https://example.com/news</html><telop>Sale</telop>");
-            MearurePresenter presenter = ActiveMeasurePage(page, pageInfo);
+            MeasurePresenter presenter = ActiveMeasurePage(page, pageInfo);
             Assert.Equal(1, Rendered("Initialize code=CODE name=FOCUS LE version=1.0.0"));
             Assert.Equal(new[] { "News ", "Sale", "https://example.com/news", "CODE" }, new[] { page.Notification1, page.Notification2, page.Link1, page.ActivationCode });
 
@@ -422,7 +421,7 @@ namespace FOCUSLE.Tests
         {
             OnUiThread();
             var page = new MeasurePage();
-            MearurePresenter presenter = ActiveMeasurePage(page, new PageInfo());
+            MeasurePresenter presenter = ActiveMeasurePage(page, new PageInfo());
             PanelChangeEventArgs.Trigger? trigger = null;
             presenter.PanelChangeEvent += (s, e) => trigger = e.ChangeTrigger;
             var left = Find<RadioButton>(page, "Left-handed");
@@ -443,7 +442,7 @@ namespace FOCUSLE.Tests
         {
             OnUiThread();
             var page = new MeasurePage();
-            MearurePresenter presenter = ActiveMeasurePage(page, new PageInfo());
+            MeasurePresenter presenter = ActiveMeasurePage(page, new PageInfo());
             PanelChangeEventArgs.Trigger? trigger = null;
             presenter.PanelChangeEvent += (s, e) => trigger = e.ChangeTrigger;
 
@@ -469,7 +468,7 @@ namespace FOCUSLE.Tests
             Host(page);
             FssDevice device;
             ProjectionMapping renderer;
-            MearurePresenter presenter = MeasurePresenter(page, out device, out renderer);
+            MeasurePresenter presenter = CreateMeasurePresenter(page, out device, out renderer);
             bool ended = false;
             presenter.ForcedTermination += (s, e) => ended = true;
             Answer(DialogResult.OK);
@@ -574,7 +573,7 @@ namespace FOCUSLE.Tests
             var form = new MainForm(new List<UserControl> { page });
             FssDevice device;
             ProjectionMapping renderer;
-            MearurePresenter presenter = MeasurePresenter(page, out device, out renderer);
+            MeasurePresenter presenter = CreateMeasurePresenter(page, out device, out renderer);
             // 認証の後ろ: 計測ページをページ0に置いて始める
             new MainPresenter(form, _log, device, _settings, new List<IPagePresenter> { presenter }, renderer);
             form.Show();

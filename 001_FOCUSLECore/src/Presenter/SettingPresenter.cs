@@ -73,7 +73,7 @@ namespace FOCUSLE.Presenter
         public void OnChangeLanguageButtonClicked(object sender, EventArgs e)
         {
             ILanguageSelectionView view = _childViewFactory.createLanguageSelectionView(_view);
-            var presenter = new LangageSelectionPresenter(view, _logger, _appSettingsRepository);
+            var presenter = new LanguageSelectionPresenter(view, _logger, _appSettingsRepository);
             view.ShowDialogReturnOK();
             _view.SetTextToDisplay();
             _view.SetButtonExplaination();

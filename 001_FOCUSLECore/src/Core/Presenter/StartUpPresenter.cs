@@ -98,7 +98,7 @@ namespace FOCUSLE.Presenter
                 _logger.Info("Run language selection");
                 // Excute language selection
                 ILanguageSelectionView languageSelectionView = await _childViewFactory.createLanguageSelectionViewAsync(_view);
-                var languageSelectionPresenter = new LangageSelectionPresenter(languageSelectionView, _logger, _appSettingRepo);
+                var languageSelectionPresenter = new LanguageSelectionPresenter(languageSelectionView, _logger, _appSettingRepo);
                 await languageSelectionView.ShowDialogAsync();
                 _appSettingRepo.Load(ref _appSettingData);
             }

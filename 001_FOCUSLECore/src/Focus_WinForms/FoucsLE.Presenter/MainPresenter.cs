@@ -7,9 +7,8 @@ using FOCUSLE.View;
 using FOCUSLE.Util;
 using System.Threading.Tasks;
 using Projection.WrapperDirect.Direct;
-using FOCUSLE.Presenter;
 
-namespace FoucsLE.Presenter
+namespace FOCUSLE.Presenter
 {
    
     

@@ -7,14 +7,14 @@ using System.Windows.Forms;
 
 namespace FOCUSLE.Presenter
 {
-	public class LangageSelectionPresenter
+	public class LanguageSelectionPresenter
 	{
         private readonly ILanguageSelectionView _view;
 
         private readonly ILogger _logger;
         protected readonly IModelRepository<AppSettings> _appSettingRepository;
 
-        public LangageSelectionPresenter(	ILanguageSelectionView  view,
+        public LanguageSelectionPresenter(	ILanguageSelectionView  view,
 									ILogger logger,
 									IModelRepository<AppSettings> app_setting_repository)
 		{

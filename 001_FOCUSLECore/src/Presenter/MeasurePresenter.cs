@@ -12,7 +12,7 @@ using FOCUSLE.View;
 
 namespace FOCUSLE.Presenter
 {
-    public class MearurePresenter : IPagePresenter
+    public class MeasurePresenter : IPagePresenter
     {
         public event EventHandler<PanelChangeEventArgs> PanelChangeEvent;
         public event EventHandler ExitButtonClicked;
@@ -42,7 +42,7 @@ namespace FOCUSLE.Presenter
         
         private bool _showReadingRangeEnable = true;        // DisconnectさせたReadingRange表示は遅らせて表示する
 
-        public MearurePresenter(
+        public MeasurePresenter(
             IMeasureView view,
             ILogger logger,
             IExtDevice extDevice,
@@ -117,18 +117,18 @@ namespace FOCUSLE.Presenter
                 {
                     try
                     {
-                        _logger.Debug("MearurePresenter.InitializeAsync, _projectionMapping.Initialize()");
+                        _logger.Debug("MeasurePresenter.InitializeAsync, _projectionMapping.Initialize()");
                         _projectionMapping.Initialize(
                             app_settings.ActivationCode,
                             AppCommon.AppName, AppCommon.AppVersion,
                             config,
                             _calibration_param.IsFloorProjection
                         );
-                        _logger.Debug("MearurePresenter.InitializeAsync, ShowPage()");
+                        _logger.Debug("MeasurePresenter.InitializeAsync, ShowPage()");
         
                         _logger.Info("Initialized projection mapping");
                         _device = _calibration_param.ExtDeviceName +" " + _calibration_param.ExtDeviceSN;
-                        _logger.Debug("CalibrationWizardPresenter.InitializeAsync, _extDevice.Initialize()");
+                        _logger.Debug("MeasurePresenter.InitializeAsync, _extDevice.Initialize()");
                         var cert = new Information()
                         {
                             ActivationCode = _activationCode,
@@ -147,7 +147,7 @@ namespace FOCUSLE.Presenter
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error("MearurePresenter.InitializeAsync, Exception: " + ex.Message);
+                        _logger.Error("MeasurePresenter.InitializeAsync, Exception: " + ex.Message);
                         throw ex;
                     }
                 });
@@ -155,7 +155,7 @@ namespace FOCUSLE.Presenter
             }
             catch (Exception ex)
             {
-                _logger.Error("MearurePresenter.InitializeAsync, Exception: " + ex.Message);
+                _logger.Error("MeasurePresenter.InitializeAsync, Exception: " + ex.Message);
                 _view.ShowError(LanguageManager.Instance.GetString("MEASURE_INIT_FAILED"));
                 ForcedTermination?.Invoke(this,EventArgs.Empty);                        // 終了する
                 return false;
