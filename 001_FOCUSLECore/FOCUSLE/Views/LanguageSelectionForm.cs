@@ -42,10 +42,10 @@ namespace FOCUSLE.View
             cmbLanguage.SelectedIndex = (int)languageCode;
         }
 
-        public void SetLanguages(string[] langugaes)
+        public void SetLanguages(string[] languages)
         {
             cmbLanguage.Items.Clear();
-            cmbLanguage.Items.AddRange(langugaes);
+            cmbLanguage.Items.AddRange(languages);
         }
 
         public bool ShowDialogReturnOK()

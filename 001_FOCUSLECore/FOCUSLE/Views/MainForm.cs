@@ -43,7 +43,7 @@ namespace FOCUSLE.View
             set { this.RunOnUi(() => Text = value); }
         }
 
-        public void DisplayCalibarationInfo(string info)
+        public void DisplayCalibrationInfo(string info)
         {
             this.RunOnUi(() => lblCalibrationInfo.Text = info);
         }

@@ -19,7 +19,7 @@ namespace FOCUSLE.View
 
         public event EventHandler ChangeLanguageButtonClicked;
         public event EventHandler CalibrationButtonClicked;
-        public event EventHandler DataTielsButtonClicked;
+        public event EventHandler DataTilesButtonClicked;
         public event EventHandler MeasureButtonClicked;
         public event EventHandler CustomerPageButtonClicked;
 
@@ -28,7 +28,7 @@ namespace FOCUSLE.View
             Controls.AddRange(new Control[] { btnChangeLanguage, btnCalibration, btnDataTiles, btnCustomerPage, btnMeasure });
             btnChangeLanguage.Click += (s, e) => ChangeLanguageButtonClicked?.Invoke(this, e);
             btnCalibration.Click += (s, e) => CalibrationButtonClicked?.Invoke(this, e);
-            btnDataTiles.Click += (s, e) => DataTielsButtonClicked?.Invoke(this, e);
+            btnDataTiles.Click += (s, e) => DataTilesButtonClicked?.Invoke(this, e);
             btnCustomerPage.Click += (s, e) => CustomerPageButtonClicked?.Invoke(this, e);
             btnMeasure.Click += (s, e) => MeasureButtonClicked?.Invoke(this, e);
         }
@@ -42,7 +42,7 @@ namespace FOCUSLE.View
             btnMeasure.Text = LanguageManager.Instance.GetString("SETTING_MEASURE");
         }
 
-        public void SetButtonExplaination()
+        public void SetButtonExplanation()
         {
             tip.SetToolTip(btnChangeLanguage, LanguageManager.Instance.GetString("BTN_EXP_LANGUAGE"));
             tip.SetToolTip(btnCalibration, LanguageManager.Instance.GetString("BTN_EXP_CALIBRATION"));

@@ -38,7 +38,7 @@ namespace FOCUSLE.View
             set { this.RunOnUi(() => lblTitle.Text = value); }
         }
 
-        public string MyDiplayNmae
+        public string MyDisplayName
         {
             get { return this.RunOnUi(() => Screen.FromControl(this).DeviceName); }
         }
@@ -93,7 +93,7 @@ namespace FOCUSLE.View
         }
 
         // OK: キャリブレーションする、Cancel: 終了
-        public DialogResult ShowDiplayNotConnect()
+        public DialogResult ShowDisplayNotConnect()
         {
             return Ask(LanguageManager.Instance.GetString("STARTUP_DISPLAY_NOT_FOUND"), MessageBoxButtons.OKCancel);
         }

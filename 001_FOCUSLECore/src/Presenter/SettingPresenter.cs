@@ -44,7 +44,7 @@ namespace FOCUSLE.Presenter
 
             _view.ChangeLanguageButtonClicked += OnChangeLanguageButtonClicked;
             _view.CalibrationButtonClicked += OnCalibrationButtonClicked;
-            _view.DataTielsButtonClicked += OnItemSettingButtonClicked;
+            _view.DataTilesButtonClicked += OnItemSettingButtonClicked;
             _view.MeasureButtonClicked += OnMeasureButtonClicked;
             _view.CustomerPageButtonClicked += OnCustomerPageButtonClicked;
         }
@@ -54,7 +54,7 @@ namespace FOCUSLE.Presenter
             // Set texts to labels and buttons
   
             _view.SetTextToDisplay();
-            _view.SetButtonExplaination();
+            _view.SetButtonExplanation();
 
             // Get customer page URL
             _customerPageUrl = pi.GetCustomerPageLink();
@@ -76,7 +76,7 @@ namespace FOCUSLE.Presenter
             var presenter = new LanguageSelectionPresenter(view, _logger, _appSettingsRepository);
             view.ShowDialogReturnOK();
             _view.SetTextToDisplay();
-            _view.SetButtonExplaination();
+            _view.SetButtonExplanation();
         }
         public void OnCalibrationButtonClicked(object sender, EventArgs e)
         {

@@ -72,7 +72,7 @@ namespace FOCUSLE.Presenter
 
             _dev = dev;
 
-            CalibrationCompleted += this.StartDisplayConnectChcek;
+            CalibrationCompleted += this.StartDisplayConnectCheck;
             DisplayConnectSuccess += this.StartUpProcessCompleted;
         }
 
@@ -205,9 +205,9 @@ namespace FOCUSLE.Presenter
            
         }
 
-        private void StarUpCalibrationOperationCompleted(object sender, EventArgs e)
+        private void StartUpCalibrationOperationCompleted(object sender, EventArgs e)
         {
-            _mainPagesUtil.CalibrationCompleted -= StarUpCalibrationOperationCompleted;
+            _mainPagesUtil.CalibrationCompleted -= StartUpCalibrationOperationCompleted;
 
             if (_calibInfoRepo.Load(ref _calibrationInfo))
             {
@@ -255,7 +255,7 @@ namespace FOCUSLE.Presenter
         }
         private void PreStartCalibration()
         {
-            _mainPagesUtil.CalibrationCompleted += StarUpCalibrationOperationCompleted;
+            _mainPagesUtil.CalibrationCompleted += StartUpCalibrationOperationCompleted;
             _mainPagesUtil.StartCalibration();
         }
 
@@ -294,9 +294,9 @@ namespace FOCUSLE.Presenter
         }
 
         // Check if projector and external devices are connected.
-        private void StartDisplayConnectChcek(object sender, EventArgs e)
+        private void StartDisplayConnectCheck(object sender, EventArgs e)
         {
-            _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectChcek, ProcessStatus.STARTSTATUS_PROGRESS);
+            _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectCheck, ProcessStatus.STARTSTATUS_PROGRESS);
             _appSettingRepo.Load(ref _appSettingData);
 
             var right = _appSettingData.RightStance;
@@ -305,7 +305,7 @@ namespace FOCUSLE.Presenter
             if (savedConfig == null)
             {
                 _logger.Info($"Calibration Info has no configuration. right={right}");
-                _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectChcek,
+                _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectCheck,
                     ProcessStatus.STARTSTATUS_FAILED);
                 if (_view.ShowCalibrationRetry(_appSettingData.RightStance) == DialogResult.Cancel)
                 {
@@ -320,10 +320,10 @@ namespace FOCUSLE.Presenter
             {
                 _logger.Info($"Display doesn't exist. x={savedConfig.Display.X}");
 
-                _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectChcek,
+                _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectCheck,
                     ProcessStatus.STARTSTATUS_FAILED);
 
-                if (_view.ShowDiplayNotConnect() == DialogResult.Cancel)
+                if (_view.ShowDisplayNotConnect() == DialogResult.Cancel)
                 {
                     _logger.Info($"User cancel calibration due to no display");
                     UserCancelAction();
@@ -359,7 +359,7 @@ namespace FOCUSLE.Presenter
                     }
      
                     // external device has problem
-                    _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectChcek,
+                    _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectCheck,
                         ProcessStatus.STARTSTATUS_FAILED);
 
                     DialogResult retryResult = _view.ShowExtDeviceNotFound(mainDeviceInfo);
@@ -391,7 +391,7 @@ namespace FOCUSLE.Presenter
         private void StartUpProcessCompleted(object sender, EventArgs e)
         {
 
-            _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectChcek,
+            _view.UpdateStartUpPanelLabel(StartUpStatus.deviceConnectCheck,
                     ProcessStatus.STARTSTATUS_COMPLETED);
 
             PanelChangeEvent?.Invoke(this, new PanelChangeEventArgs(PanelChangeEventArgs.Trigger.StartUpCompleted));

@@ -16,6 +16,6 @@ namespace FOCUSLE.View
         string Language { get; set; }
         void SetLanguage(DispLanguageEnum languageCode);
 
-        void SetLanguages(string[] langugaes);
+        void SetLanguages(string[] languages);
     }
 }

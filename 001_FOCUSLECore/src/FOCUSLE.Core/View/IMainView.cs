@@ -15,7 +15,7 @@ namespace FOCUSLE.View
         event FormClosingEventHandler FormClosing;
         string TitleText { get; set; }
         void Show();                                // ForceTerminationにより、キャリブレーション画面からスタートページに戻ることがあるmから
-        void DisplayCalibarationInfo(string info);
+        void DisplayCalibrationInfo(string info);
         void Close();
         void CloseOnCancel();
         void ForcedTermination();

@@ -6,11 +6,11 @@ namespace FOCUSLE.View {
     {
         event EventHandler ChangeLanguageButtonClicked;
         event EventHandler CalibrationButtonClicked;
-        event EventHandler DataTielsButtonClicked;
+        event EventHandler DataTilesButtonClicked;
         event EventHandler MeasureButtonClicked;
         event EventHandler CustomerPageButtonClicked;
         void SetTextToDisplay();
-        void SetButtonExplaination();
+        void SetButtonExplanation();
         void DisableCustomerButton();
     }
 }

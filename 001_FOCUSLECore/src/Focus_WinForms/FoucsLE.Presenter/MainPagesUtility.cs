@@ -59,7 +59,7 @@ namespace FOCUSLE.Presenter
             try
             {
                 _processManager = _processManagerFactory.CreateProcessManager(filename, argument, 1000);
-                _processManager.OnExit += CaribrationProcess_Exit;
+                _processManager.OnExit += CalibrationProcess_Exit;
                 _processManager.Start();
             }
             catch (ProcessManagerException e)
@@ -74,7 +74,7 @@ namespace FOCUSLE.Presenter
             }
         }
 
-        private void CaribrationProcess_Exit(Object sender, EventArgs e)
+        private void CalibrationProcess_Exit(Object sender, EventArgs e)
         {
             //キャリブレーションソフトが終了した時の処理
             _processManager.Dispose();

@@ -19,6 +19,6 @@ namespace CalibrationLE.Views.Pages
         void EnableSelectChange();
         void DisableSelectChange();
         void UpdateDispInfo(string DisplayName);
-        void SetButtonExplaination();
+        void SetButtonExplanation();
     }
 }

@@ -36,7 +36,7 @@ namespace CalibrationLE.Presenters.Pages
         public void Activate(CalibrationPageData data)
         {
             _data = data;
-            _view.SetButtonExplaination();
+            _view.SetButtonExplanation();
             _view.RightStance = data.RightStance;
             _view.IsFloorProjection = data.Info.IsFloorProjection;
             _view.UpsideDown = data.Config.UpsideDown;

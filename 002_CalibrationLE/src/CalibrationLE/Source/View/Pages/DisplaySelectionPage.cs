@@ -163,7 +163,7 @@ namespace CalibrationLE.Views.Pages
 			oldFont.Dispose();
 		}
 
-		public void SetButtonExplaination()
+		public void SetButtonExplanation()
 		{
 			tip.SetToolTip(btnChangeDisplay, LanguageManager.Instance.GetString("BTN_EXP_CHANGE_DISP"));
 			tip.SetToolTip(cbDisplayNotToFloor, LanguageManager.Instance.GetString("BTN_EXP_NOTTOFLOOR"));
