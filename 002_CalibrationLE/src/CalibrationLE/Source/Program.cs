@@ -90,7 +90,7 @@ namespace CalibrationLE
 					string filepath = args[0];
 					string activationCode = args[1];
 					DispLanguageEnum dispLanguage = LanguageManager.GetEnumFromDispStr(args[2]);
-					string certFolderPath = args[3];
+					string calibrationFilePath = args[3];
 					bool rightStance = args[4] == "true";
 
 					_projectionMapping = new ProjectionMapping(logger, filepath, false, setting.Auth != 0);
@@ -132,7 +132,7 @@ namespace CalibrationLE
 					LanguageManager.Instance.CurrentLanguage = dispLanguage;
 
 					// 集約情報リポジトリを生成
-					CalibrationInfoRepository repo = new CalibrationInfoRepository(certFolderPath, logger);
+					CalibrationInfoRepository repo = new CalibrationInfoRepository(calibrationFilePath, logger);
 
 					CalibrationWizardPresenter presenter = new CalibrationWizardPresenter(form, views, subpresenters,
 						_projectionMapping, extDevice, settings, repo, logger, setting.Auth == 1);

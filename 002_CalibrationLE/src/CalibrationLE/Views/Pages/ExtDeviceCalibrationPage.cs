@@ -49,7 +49,7 @@ namespace CalibrationLE.Views.Pages
         private Label lblExtDeviceY;
         private PictureBox pbExplainDeviceCalib;
         private Label lblExplainDeviceCalib;
-        private Label lblBtnLongPushExplan;
+        private Label lblBtnLongPushExplain;
         private Label lblBallDetect;
 
 
@@ -152,7 +152,7 @@ namespace CalibrationLE.Views.Pages
         /// </summary>
         public event EventHandler MoveDownButtonMouseUp;
 
-        public event EventHandler TESTBOTTONCLICKED;
+        public event EventHandler TestButtonClicked;
 
         /// <summary>
         /// Display the error message to users.<br />
@@ -316,7 +316,7 @@ namespace CalibrationLE.Views.Pages
         //--------------------
         private void Button1_Click(object sender, EventArgs e)
         {
-            TESTBOTTONCLICKED?.Invoke(sender, e);
+            TestButtonClicked?.Invoke(sender, e);
         }
 
         //-----------------------
@@ -338,9 +338,9 @@ namespace CalibrationLE.Views.Pages
             oldFont.Dispose();
             lblExplainDeviceCalib.ForeColor = FontSetting.BlackTextColor;
 
-            lblBtnLongPushExplan.Text = LanguageManager.Instance.GetString("CALIB_DEVICECALIB_LONGPUSH");
-            oldFont = lblBtnLongPushExplan.Font;
-            lblBtnLongPushExplan.Font = new Font(lblBtnLongPushExplan.Font.FontFamily, 12);
+            lblBtnLongPushExplain.Text = LanguageManager.Instance.GetString("CALIB_DEVICECALIB_LONGPUSH");
+            oldFont = lblBtnLongPushExplain.Font;
+            lblBtnLongPushExplain.Font = new Font(lblBtnLongPushExplain.Font.FontFamily, 12);
             oldFont.Dispose();
 
         }
@@ -358,7 +358,7 @@ namespace CalibrationLE.Views.Pages
         {
             pbExplainDeviceCalib.Image = _explainDeviceCalibImages[index];
         }
-        public void SetExplinPutBallImage(int page)
+        public void SetExplainPutBallImage(int page)
         {
             pbExplainDeviceCalib.Image = _explainDeviceCalibImages[0];
         }
@@ -551,7 +551,7 @@ namespace CalibrationLE.Views.Pages
             this.lblExtDeviceY = new System.Windows.Forms.Label();
             this.pbExplainDeviceCalib = new System.Windows.Forms.PictureBox();
             this.lblExplainDeviceCalib = new System.Windows.Forms.Label();
-            this.lblBtnLongPushExplan = new System.Windows.Forms.Label();
+            this.lblBtnLongPushExplain = new System.Windows.Forms.Label();
             this.lblBallDetect = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pbExplainDeviceCalib)).BeginInit();
             this.SuspendLayout();
@@ -675,12 +675,12 @@ namespace CalibrationLE.Views.Pages
             this.lblExplainDeviceCalib.Size = new System.Drawing.Size(340, 150);
             this.lblExplainDeviceCalib.TabIndex = 20;
             // 
-            // lblBtnLongPushExplan
+            // lblBtnLongPushExplain
             // 
-            this.lblBtnLongPushExplan.Location = new System.Drawing.Point(450, 12);
-            this.lblBtnLongPushExplan.Name = "lblBtnLongPushExplan";
-            this.lblBtnLongPushExplan.Size = new System.Drawing.Size(260, 45);
-            this.lblBtnLongPushExplan.TabIndex = 21;
+            this.lblBtnLongPushExplain.Location = new System.Drawing.Point(450, 12);
+            this.lblBtnLongPushExplain.Name = "lblBtnLongPushExplain";
+            this.lblBtnLongPushExplain.Size = new System.Drawing.Size(260, 45);
+            this.lblBtnLongPushExplain.TabIndex = 21;
             // 
             // lblBallDetect
             // 
@@ -696,7 +696,7 @@ namespace CalibrationLE.Views.Pages
             this.BackColor = System.Drawing.Color.Transparent;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.Controls.Add(this.lblBallDetect);
-            this.Controls.Add(this.lblBtnLongPushExplan);
+            this.Controls.Add(this.lblBtnLongPushExplain);
             this.Controls.Add(this.lblExplainDeviceCalib);
             this.Controls.Add(this.pbExplainDeviceCalib);
             this.Controls.Add(this.lblExtDeviceY);

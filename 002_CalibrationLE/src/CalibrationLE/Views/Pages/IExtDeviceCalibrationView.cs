@@ -25,7 +25,7 @@ namespace CalibrationLE.Views.Pages
         void ShowExplain(int page, bool rightStance);
         int GetImageListCount();
         void SetExplainImageIndex(int index);
-        void SetExplinPutBallImage(int page);
+        void SetExplainPutBallImage(int page);
         void BallDetectStatus(string msg);
     }
 }

@@ -75,7 +75,7 @@ namespace CalibrationLE.Presenters.Pages
                     Connect();
                     break;
                 case OPERATION_STATE.ANGLECALIB_BEFORE_MEASURE2:
-                    _view.SetExplinPutBallImage(0);
+                    _view.SetExplainPutBallImage(0);
                     break;
             }
         }

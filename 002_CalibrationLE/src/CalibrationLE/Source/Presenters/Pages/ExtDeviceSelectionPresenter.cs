@@ -21,7 +21,7 @@ namespace CalibrationLE.Presenters.Pages
             _extDevice = extDevice;
             _logger = logger;
 
-            _view.RefleshClicked += (s, e) => Rescan();
+            _view.RefreshClicked += (s, e) => Rescan();
             _view.DeviceSelectionChanged += (s, e) => _logger.Info("Device selected " + _view.SelectedDevice);
         }
 

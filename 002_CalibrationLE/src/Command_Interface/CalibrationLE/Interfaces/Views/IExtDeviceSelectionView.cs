@@ -13,7 +13,7 @@ namespace CalibrationLE.Interfaces.Views
         string SelectedDevice { get; set; }
 
         event EventHandler DeviceSelectionChanged;
-        event EventHandler RefleshClicked;
+        event EventHandler RefreshClicked;
 
         void ShowDeviceSearching();
         void HideDeviceSearching();

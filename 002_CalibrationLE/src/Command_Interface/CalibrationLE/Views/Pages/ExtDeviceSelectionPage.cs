@@ -20,7 +20,7 @@ namespace CalibrationLE.Views.Pages
         }
 
         public event EventHandler DeviceSelectionChanged;
-        public event EventHandler RefleshClicked;
+        public event EventHandler RefreshClicked;
 
         public List<string> DeviceList
         {
@@ -121,7 +121,7 @@ namespace CalibrationLE.Views.Pages
 
         private void BtnRescan_Click(object sender, EventArgs e)
         {
-            RefleshClicked?.Invoke(sender, e);
+            RefreshClicked?.Invoke(sender, e);
         }
 
         private void LbDevices_SelectedIndexChanged(object sender, EventArgs e)

@@ -15,7 +15,7 @@ namespace CalibrationLE.Views.Pages
 
         private void InitializeComponent()
         {
-            this.btnClockwize = new System.Windows.Forms.Button();
+            this.btnClockwise = new System.Windows.Forms.Button();
             this.btnAnticlock = new System.Windows.Forms.Button();
             this.btnEnlarge = new System.Windows.Forms.Button();
             this.btnShrink = new System.Windows.Forms.Button();
@@ -27,25 +27,25 @@ namespace CalibrationLE.Views.Pages
             this.lblPaperSize = new System.Windows.Forms.Label();
             this.labelBlueFrame = new System.Windows.Forms.Label();
             this.labelBaseLine = new System.Windows.Forms.Label();
-            this.lblExplainProjecterCalib = new System.Windows.Forms.Label();
+            this.lblExplainProjectorCalib = new System.Windows.Forms.Label();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // btnClockwize
+            // btnClockwise
             // 
-            this.btnClockwize.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.btnClockwize.FlatAppearance.BorderSize = 0;
-            this.btnClockwize.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
-            this.btnClockwize.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
-            this.btnClockwize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnClockwize.Location = new System.Drawing.Point(570, 290);
-            this.btnClockwize.Name = "btnClockwize";
-            this.btnClockwize.Size = new System.Drawing.Size(120, 32);
-            this.btnClockwize.TabIndex = 10;
-            this.btnClockwize.MouseDown += new System.Windows.Forms.MouseEventHandler(this.BtnClockwize_MouseDown);
-            this.btnClockwize.MouseEnter += new System.EventHandler(this.btnClockwize_MouseEnter);
-            this.btnClockwize.MouseLeave += new System.EventHandler(this.btnClockwize_MouseLeave);
-            this.btnClockwize.MouseUp += new System.Windows.Forms.MouseEventHandler(this.BtnClockwize_MouseUp);
+            this.btnClockwise.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnClockwise.FlatAppearance.BorderSize = 0;
+            this.btnClockwise.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
+            this.btnClockwise.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
+            this.btnClockwise.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnClockwise.Location = new System.Drawing.Point(570, 290);
+            this.btnClockwise.Name = "btnClockwise";
+            this.btnClockwise.Size = new System.Drawing.Size(120, 32);
+            this.btnClockwise.TabIndex = 10;
+            this.btnClockwise.MouseDown += new System.Windows.Forms.MouseEventHandler(this.BtnClockwise_MouseDown);
+            this.btnClockwise.MouseEnter += new System.EventHandler(this.btnClockwise_MouseEnter);
+            this.btnClockwise.MouseLeave += new System.EventHandler(this.btnClockwise_MouseLeave);
+            this.btnClockwise.MouseUp += new System.Windows.Forms.MouseEventHandler(this.BtnClockwise_MouseUp);
             // 
             // btnAnticlock
             // 
@@ -181,20 +181,20 @@ namespace CalibrationLE.Views.Pages
             this.labelBaseLine.Size = new System.Drawing.Size(0, 12);
             this.labelBaseLine.TabIndex = 23;
             // 
-            // lblExplainProjecterCalib
+            // lblExplainProjectorCalib
             // 
-            this.lblExplainProjecterCalib.Location = new System.Drawing.Point(40, 30);
-            this.lblExplainProjecterCalib.Name = "lblExplainProjecterCalib";
-            this.lblExplainProjecterCalib.Size = new System.Drawing.Size(340, 330);
-            this.lblExplainProjecterCalib.TabIndex = 24;
-            this.lblExplainProjecterCalib.Text = "label1";
+            this.lblExplainProjectorCalib.Location = new System.Drawing.Point(40, 30);
+            this.lblExplainProjectorCalib.Name = "lblExplainProjectorCalib";
+            this.lblExplainProjectorCalib.Size = new System.Drawing.Size(340, 330);
+            this.lblExplainProjectorCalib.TabIndex = 24;
+            this.lblExplainProjectorCalib.Text = "label1";
             // 
             // ProjectorCalibrationPage
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Transparent;
-            this.Controls.Add(this.lblExplainProjecterCalib);
+            this.Controls.Add(this.lblExplainProjectorCalib);
             this.Controls.Add(this.labelBaseLine);
             this.Controls.Add(this.labelBlueFrame);
             this.Controls.Add(this.lblPaperSize);
@@ -204,7 +204,7 @@ namespace CalibrationLE.Views.Pages
             this.Controls.Add(this.btnShrink);
             this.Controls.Add(this.btnEnlarge);
             this.Controls.Add(this.btnAnticlock);
-            this.Controls.Add(this.btnClockwize);
+            this.Controls.Add(this.btnClockwise);
             this.DoubleBuffered = true;
             this.Name = "ProjectorCalibrationPage";
             this.Size = new System.Drawing.Size(720, 380);
@@ -214,7 +214,7 @@ namespace CalibrationLE.Views.Pages
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.Button btnClockwize;
+        private System.Windows.Forms.Button btnClockwise;
         private System.Windows.Forms.Button btnAnticlock;
         private System.Windows.Forms.Button btnEnlarge;
         private System.Windows.Forms.Button btnShrink;
@@ -226,6 +226,6 @@ namespace CalibrationLE.Views.Pages
         private System.Windows.Forms.Label lblPaperSize;
         private System.Windows.Forms.Label labelBlueFrame;
         private System.Windows.Forms.Label labelBaseLine;
-        private System.Windows.Forms.Label lblExplainProjecterCalib;
+        private System.Windows.Forms.Label lblExplainProjectorCalib;
     }
 }

@@ -17,7 +17,7 @@ namespace CalibrationLE.Views.Pages
             BtnImage.SetStdButtonImage(imgStdBtn);
             BtnImage.BtnInitialSetting(btnEnlarge, imgStdBtn[(int)BtnImage.BtnImageID.ROTATE]);
             BtnImage.BtnInitialSetting(btnShrink, imgStdBtn[(int)BtnImage.BtnImageID.ROTATE]);
-            BtnImage.BtnInitialSetting(btnClockwize, imgStdBtn[(int)BtnImage.BtnImageID.ROTATE]);
+            BtnImage.BtnInitialSetting(btnClockwise, imgStdBtn[(int)BtnImage.BtnImageID.ROTATE]);
             BtnImage.BtnInitialSetting(btnAnticlock, imgStdBtn[(int)BtnImage.BtnImageID.ROTATE]);
         }
 
@@ -136,25 +136,25 @@ namespace CalibrationLE.Views.Pages
             ShrinkButtonMouseUp?.Invoke(sender, e);
         }
 
-        private void BtnClockwize_MouseDown(object sender, MouseEventArgs e)
+        private void BtnClockwise_MouseDown(object sender, MouseEventArgs e)
         {
-            btnClockwize.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE_P];
+            btnClockwise.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE_P];
             ClockwiseButtonMouseDown?.Invoke(sender, e);
         }
 
-        private void btnClockwize_MouseEnter(object sender, EventArgs e)
+        private void btnClockwise_MouseEnter(object sender, EventArgs e)
         {
-            btnClockwize.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE_I];
+            btnClockwise.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE_I];
         }
 
-        private void btnClockwize_MouseLeave(object sender, EventArgs e)
+        private void btnClockwise_MouseLeave(object sender, EventArgs e)
         {
-            btnClockwize.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE];
+            btnClockwise.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE];
         }
 
-        private void BtnClockwize_MouseUp(object sender, MouseEventArgs e)
+        private void BtnClockwise_MouseUp(object sender, MouseEventArgs e)
         {
-            btnClockwize.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE];
+            btnClockwise.Image = imgStdBtn[(int)BtnImage.BtnImageID.ROTATE];
             ClockwiseButtonMouseUp?.Invoke(sender, e);
         }
 
@@ -206,13 +206,13 @@ namespace CalibrationLE.Views.Pages
             btnShrink.Text = LanguageManager.Instance.GetString("CALIB_SQUARE_SHRINK");
 
             labelBaseLine.Text = LanguageManager.Instance.GetString("CALIB_ANNOUNCE_BASELINE");
-            btnClockwize.Text = LanguageManager.Instance.GetString("CALIB_BASELINE_CLOCKWIZE");
+            btnClockwise.Text = LanguageManager.Instance.GetString("CALIB_BASELINE_CLOCKWIZE");
             btnAnticlock.Text = LanguageManager.Instance.GetString("CALIB_BASELINE_ANTICLOCK");
 
-            lblExplainProjecterCalib.Text = string.Format(LanguageManager.Instance.GetString("CALIB_PROJECTERCALIB_EXPLAIN"),
-                btnEnlarge.Text, btnShrink.Text, btnClockwize.Text, btnAnticlock.Text);
-            lblExplainProjecterCalib.ForeColor = FontSetting.BlackTextColor;
-            lblExplainProjecterCalib.Font = new Font(lblExplainProjecterCalib.Font.FontFamily, 14);
+            lblExplainProjectorCalib.Text = string.Format(LanguageManager.Instance.GetString("CALIB_PROJECTERCALIB_EXPLAIN"),
+                btnEnlarge.Text, btnShrink.Text, btnClockwise.Text, btnAnticlock.Text);
+            lblExplainProjectorCalib.ForeColor = FontSetting.BlackTextColor;
+            lblExplainProjectorCalib.Font = new Font(lblExplainProjectorCalib.Font.FontFamily, 14);
         }
     }
 }
