@@ -303,8 +303,7 @@ namespace FOCUSLE.Presenter
             openFileDialog.Title = "Select a File";
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                var fileSelect = openFileDialog.FileName;
-                _extDevice.TestShot(fileSelect);
+                _extDevice.TestShot(openFileDialog.FileName);
             }
             openFileDialog.Dispose();
         }
@@ -336,9 +335,8 @@ namespace FOCUSLE.Presenter
 
         private void OnLinkClicked(object s,EventArgs e)
         {
-            var link = _view.Link1;
             ProcessStartInfo proc = new ProcessStartInfo();
-            proc.FileName = link;
+            proc.FileName = _view.Link1;
             proc.UseShellExecute = true;
 
             Process.Start(proc);
@@ -370,9 +368,8 @@ namespace FOCUSLE.Presenter
                 try
                 {
                     var text = LanguageManager.Instance.GetString("MEASURE_DEVICE_DISCONNECT");
-                    var arg = _device;
 
-                    var selectCommand = _view.AskYesNoCancel(string.Format(text, arg));
+                    var selectCommand = _view.AskYesNoCancel(string.Format(text, _device));
 
                     if (selectCommand == System.Windows.Forms.DialogResult.Cancel)
                     {

@@ -63,7 +63,7 @@ namespace FOCUSLE.Presenter
         void OnFormLoaded(Object sender, EventArgs e)
         {
             _logger.Debug("MainPresenter.OnFormLoaded, ShowPage()");
-            ShowPage(0);
+            ShowPage((int)panelNo.StartUp);
         }
 
         async void OnFormClosing(Object sender, FormClosingEventArgs e)
@@ -137,9 +137,8 @@ namespace FOCUSLE.Presenter
 
                 case PanelChangeEventArgs.Trigger.StanceChanged:
                     {
-                        var panel = panelNo.StartUp;
-                        _logger.Info(string.Format("Presenter.MainPresenter.OnSetting,Show {0}", panel));
-                        ShowPage((int)panel);
+                        _logger.Info(string.Format("Presenter.MainPresenter.OnSetting,Show {0}", panelNo.StartUp));
+                        ShowPage((int)panelNo.StartUp);
                         break;
                     }
             }
@@ -153,7 +152,7 @@ namespace FOCUSLE.Presenter
                 _logger.Debug("OnViewClosing,OnViewClosing1");
                 await Task.Run(() =>
                 {
-                    ((IDisposable)_extDevice).Dispose();
+                    _extDevice.Dispose();
                     _projectionMapping.Destroy();
                 });
             }

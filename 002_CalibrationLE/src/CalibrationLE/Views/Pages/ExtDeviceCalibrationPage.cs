@@ -64,13 +64,13 @@ namespace CalibrationLE.Views.Pages
             // ボタンデザイン設定
             img_folder_path_btn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "D-pad");
             _btnUpImages = LoadBtnUpImages();
-            BtnImage.BtnInitialSetting(btnUp, _btnUpImages[0]);
+            BtnImage.BtnInitialSetting(btnUp, _btnUpImages[(int)BtnImgType.Normal]);
             _btnLeftImages = LoadBtnLeftImages();
-            BtnImage.BtnInitialSetting(btnLeft, _btnLeftImages[0]);
+            BtnImage.BtnInitialSetting(btnLeft, _btnLeftImages[(int)BtnImgType.Normal]);
             _btnDownImages = LoadBtnDownImages();
-            BtnImage.BtnInitialSetting(btnDown, _btnDownImages[0]);
+            BtnImage.BtnInitialSetting(btnDown, _btnDownImages[(int)BtnImgType.Normal]);
             _btnRightImages = LoadBtnRightImages();
-            BtnImage.BtnInitialSetting(btnRight, _btnRightImages[0]);
+            BtnImage.BtnInitialSetting(btnRight, _btnRightImages[(int)BtnImgType.Normal]);
 
             lblExtDeviceX.Visible = false;
             lblExtDeviceY.Visible = false;

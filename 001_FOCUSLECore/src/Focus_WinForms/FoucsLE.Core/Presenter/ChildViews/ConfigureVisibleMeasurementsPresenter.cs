@@ -31,8 +31,7 @@ namespace FOCUSLE.Core.Presenter.ChildViews
             List<Projection.WrapperIndirection.Measurement.EnumCategory> dispEnumList = AppSettings.GetDisplayMeasurementList();
             foreach (Projection.WrapperIndirection.Measurement.EnumCategory enumCate in dispEnumList)
             {
-                string dispString = Util.LanguageManager.Instance.GetString(EnumMeasurementString.GetString(enumCate));
-                dispStringList.Add(dispString);
+                dispStringList.Add(Util.LanguageManager.Instance.GetString(EnumMeasurementString.GetString(enumCate)));
             }
             _view.SetMeasurements(dispStringList);
 
