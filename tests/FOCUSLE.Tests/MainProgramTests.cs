@@ -255,7 +255,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job1_Start_ShowsTheTitleAndTheFourCheckItems()
+        public void Start_ShowsTheTitleAndTheFourCheckItems()
         {
             OnUiThread();
             SaveSettings("OLD-CODE");
@@ -276,7 +276,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job2_FirstRun_ListsTheLanguages_AndSavesTheChoice()
+        public void FirstRun_ListsTheLanguages_AndSavesTheChoice()
         {
             OnUiThread();
             string[] languages = null;
@@ -294,7 +294,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job3_Activation_ShowsTheRefusal_AndCancelClosesTheProgram()
+        public void Activation_ShowsTheRefusal_AndCancelClosesTheProgram()
         {
             OnUiThread();
             SaveSettings(null);
@@ -313,7 +313,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job4_MissingCalibration_StartsCalibrationLEBesideTheProgram_ThenGoesOn()
+        public void MissingCalibration_StartsCalibrationLEBesideTheProgram_ThenGoesOn()
         {
             OnUiThread();
             SaveSettings("CODE");
@@ -353,7 +353,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job5_DisplayAndDeviceNotFound_AskThenGoOn()
+        public void DisplayAndDeviceNotFound_AskThenGoOn()
         {
             OnUiThread();
             SaveSettings("CODE");
@@ -389,7 +389,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job6_MeasurePage_DrawsBallAndShotWithTheVisibleMeasurements_AndExitIsConfirmed()
+        public void MeasurePage_DrawsBallAndShotWithTheVisibleMeasurements_AndExitIsConfirmed()
         {
             OnUiThread();
             var page = new MeasurePage();
@@ -480,7 +480,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job7_SettingPage_ChangesLanguage_RunsCalibrationWithTheWindowDisabled_AndSavesDataTiles()
+        public void SettingPage_ChangesLanguage_RunsCalibrationWithTheWindowDisabled_AndSavesDataTiles()
         {
             OnUiThread();
             SaveSettings("CODE");
@@ -564,7 +564,7 @@ namespace FOCUSLE.Tests
         }
 
         [Fact]
-        public void Job8_ClosingTheMainWindow_DeactivatesThePage_DisposesTheDevice_DestroysTheProjection()
+        public void ClosingTheMainWindow_DeactivatesThePage_DisposesTheDevice_DestroysTheProjection()
         {
             OnUiThread();
             SaveSettings("CODE");
